@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Boss knocked out by a hit on its Eye; half a second later the next boss stage loads.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// The boss's weak spot; reports a single bird hit to Boss.
