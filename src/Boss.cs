@@ -41,9 +41,8 @@ public class Boss : MonoBehaviour
             }
         }
 
-        // Still true on every later frame, so this block runs each frame after the hit,
-        // decrementing _bossLife repeatedly.
-        if(_eye.hasEyeBeenHit() == true)
+        // The eye stays hit, so _hasBossBeenHit keeps this block to one run per hit.
+        if(_eye.hasEyeBeenHit() == true && _hasBossBeenHit == false)
         {
             _bossLife -= 1;
             _hasBossBeenHit = true;
