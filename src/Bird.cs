@@ -71,11 +71,19 @@ public class Bird : MonoBehaviour
 
     private void OnMouseDown()
     {
+        if (_birdWasLaunched == true)
+        {
+            return;
+        }
         GetComponent<SpriteRenderer>().color = Color.red;
     }
 
     private void OnMouseUp()
     {
+        if (_birdWasLaunched == true)
+        {
+            return;
+        }
         SoundManager.PlaySound("launch");
         GetComponent<SpriteRenderer>().color = Color.white;
         // Force grows with drag distance: pulling 2 units left of the start launches 2 * 450 = 900
@@ -91,6 +99,10 @@ public class Bird : MonoBehaviour
 
     private void OnMouseDrag()
     {
+        if (_birdWasLaunched == true)
+        {
+            return;
+        }
         Vector3 newPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         // Drops the z from ScreenToWorldPoint so the bird stays on the z = 0 plane.

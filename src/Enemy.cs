@@ -17,8 +17,7 @@ public class Enemy : MonoBehaviour
             SoundManager.PlaySound("death");
             Destroy(gameObject);
         }
-
-        if(collision.contacts[0].normal.y < -0.5)
+        else if(collision.contacts[0].normal.y < -0.5)
         {
             Instantiate(_cloudParticlePrefab, transform.position, Quaternion.identity);
             SoundManager.PlaySound("death");

@@ -11,8 +11,8 @@ public class LevelController : MonoBehaviour
     private Bird[] _bird;
 
     /// <summary>
-    /// Static so the level counter survives scene loads; it starts at 0, matching "Level0" loaded
-    /// from Play.
+    /// Static so the level counter survives scene loads; it goes back to 0 whenever "Level0",
+    /// loaded from Play, starts.
     /// </summary>
     static private int _nextLevelIndex;
     static private float _elapsedTime;
@@ -26,6 +26,10 @@ public class LevelController : MonoBehaviour
         _enemies = FindObjectsOfType<Enemy>();
         _bosses = FindObjectsOfType<Boss>();
         _bird = FindObjectsOfType<Bird>();
+        if(SceneManager.GetActiveScene().name == "Level0")
+        {
+            _nextLevelIndex = 0;
+        }
     }
 
     // Update is called once per frame
@@ -48,8 +52,7 @@ public class LevelController : MonoBehaviour
         }
 
         Debug.Log("You killed all enemies");
-        // Waits until the bird has rested over 0.5 s. With the counter at 6 it becomes 7 and loads
-        // "Level7".
+        // Waits until the bird has rested over 0.5 s.
         if(_bird[0].GetTimeSittingAround() > 0.5 && _nextLevelIndex <= 6)
         {
             _nextLevelIndex++;

@@ -160,6 +160,13 @@ public class GameTests
         Frames(35);
         Assert.Equal("Level6", Scene());
         Assert.Equal(new[] { "toink", "launch", "transition", "evilLaugh" }, Sounds().Skip(2));
+        Open("Menu");
+        Host.MouseDown(Find<Play>().gameObject);
+        Host.Frame();
+        Host.Contact(Find<Enemy>().gameObject, Find<Bird>().gameObject, Right);
+        Launch();
+        Frames(35);
+        Assert.Equal("Level1", Scene());
     }
 
     [Fact]
